@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// All behaviour comes from MessageToPlayer.
+/// </summary>
+public class Tutorial01_movement : MessageToPlayer {
+}
