@@ -1,0 +1,180 @@
+using UnityEngine;
+
+/// <summary>
+/// The host's part of the game, done in code: builds the player and the levels as the scenes would
+/// hold them and registers the levels in build order. Art and sound are blank placeholders.
+/// </summary>
+public static class Game
+{
+	/// <summary>Registers the levels and loads the first one.</summary>
+	public static void Start(string level)
+	{
+		Register("start", () => Add<StartGame>(Obj("StartGame", 0, 0, 0)).startScreen = Tex("startScreen", 1280, 720));
+		Register("Level00-cutscene", Cutscene);
+		Register("Level01", Level01);
+		Register("Level05", Level05);
+		Register("LevelGameOver", () => Add<RestartGameScript>(Obj("GameOver", 0, 0, 0)).endTex = Tex("endScreen", 1280, 720));
+		Register("intro", () => Add<intro>(Obj("Menu", 0, 0, 0)).back = Tex("menuBackground", 500, 500));
+		Application.LoadLevel(level);
+		Host.Step();
+	}
+
+	static void Register(string name, System.Action build)
+	{
+		Host.RegisterLevel(name, () => { System.Console.WriteLine("== level " + name + " loaded =="); build(); });
+	}
+
+	static void Cutscene()
+	{
+		GameObject cutscene = Obj("Cutscene", 0, 0, 0);
+		Source(cutscene, Clip("cutsceneSound", 5));
+		Add<ShowCutscene>(cutscene).movie = new MovieTexture("cutsceneMovie", 1280, 720, 5);
+	}
+
+	/// <summary>The player as the scripts expect it (../shared/JOBS.md).</summary>
+	public static GameObject Player(float x, float y, float z)
+	{
+		GameObject player = Obj("Player", x, y, z);
+		player.tag = "Player";
+		Add<CharacterController>(player);
+		Add<MouseInput>(player);
+		Add<Interaction>(player).maxDistanceToObject = 1.5f;
+		GUIForInteractive icons = Add<GUIForInteractive>(player);
+		icons.GUITexPushable = Tex("iconPush", 64, 64);
+		icons.GUITextMovable = Tex("iconMove", 64, 64);
+		icons.GUITexPickupable = Tex("iconPickup", 64, 64);
+		icons.GUITexLevelExit = Tex("iconExit", 64, 64);
+		Add<aim>(player).aimTex = Tex("crosshair", 16, 16);
+		Add<Inventory>(player).sound = Clip("pickupSound", 1);
+		inventory_screen batteries = Add<inventory_screen>(player);
+		batteries.GUIbatteri0 = Tex("batteries0", 90, 90);
+		batteries.GUIbatteri1 = Tex("batteries1", 90, 90);
+		batteries.GUIbatteri2 = Tex("batteries2", 90, 90);
+		batteries.GUIbatteri3 = Tex("batteries3", 90, 90);
+		batteries.GUIbatteri4 = Tex("batteries4", 90, 90);
+		DamageSystem damage = Add<DamageSystem>(player);
+		damage.health = 100;
+		damage.regainSpeed = 2;
+		damage.attackImage = Tex("attackOverlay", 1280, 720);
+		damage.deathMessage = Tex("deathMessage", 400, 200);
+		Add<Sanity>(player).vortexSpinSpeed = 2;
+		JournalInventory journal = Add<JournalInventory>(player);
+		journal.backgroundTexture = Tex("journalBackground", 1280, 720);
+		journal.mainBoxTexture = Tex("journalBox", 1000, 700);
+		journal.scrollViewTexture = Tex("journalScroll", 900, 500);
+		journal.AButton = Tex("buttonA", 32, 32);
+		journal.BButton = Tex("buttonB", 32, 32);
+		journal.guiSkin = new GUISkin();
+		Source(player, null);
+		Source(player, null);
+		PlayerSounds sounds = Add<PlayerSounds>(player);
+		sounds.footSteps = new[] { Clip("playerStep1", 0.3f), Clip("playerStep2", 0.3f) };
+		sounds.landingSoundClip = Clip("playerLanding", 0.5f);
+
+		GameObject cam = Obj("Main Camera", 0, 0.6f, 0, player);
+		cam.tag = "MainCamera";
+		Add<Camera>(cam).enabled = false;
+		Add<AudioListener>(cam).enabled = false;
+		Add<GrayscaleEffect>(cam).enabled = false;
+		Add<GlowEffect>(cam).enabled = false;
+		Add<VortexEffect>(cam).angle = 30;
+		Vignetting vignette = Add<Vignetting>(cam);
+		vignette.vignetteIntensity = 5;
+		vignette.blurVignette = 1;
+
+		GameObject hand = Obj("Hand", 0.3f, -0.3f, 0.4f, cam);
+		Animation animation = Add<Animation>(hand);
+		AnimationClip raise = new AnimationClip("raiseHand", 0.5f);
+		raise.AddEvent(new AnimationEvent { time = 0.5f, functionName = "raise" });
+		animation.AddClip(raise, "raiseHand");
+		animation.clip = raise;
+		animation.playAutomatically = false;
+		flashLightScript flashlight = Add<flashLightScript>(hand);
+		flashlight.BatteryLevel = 60;
+		flashlight.maxBatteryLevel = 100;
+		flashlight.decreaseSpeed = 20;
+		flashlight.warning = Tex("batteryWarning", 128, 64);
+		flashlight.sound = new[] { Clip("flicker1", 0.2f), Clip("flicker2", 0.2f) };
+		Add<raiseHandSound>(hand).sound = Clip("handleSound", 0.5f);
+		Light light = Add<Light>(Obj("light", 0, 0, 0.2f, hand));
+		light.range = 8;
+
+		RenderTexture look = new RenderTexture(16, 16, 0), atPlayer = new RenderTexture(16, 16, 0);
+		Add<Camera>(Obj("LightDetectCameraPlayerLook", 0, 0, 0, cam)).targetTexture = look;
+		DetectLight detect = Add<DetectLight>(Obj("LightDetection", 0, 0, 0, player));
+		detect.lightPlayerLookTex = look;
+		detect.lightAtPlayerPosTex = atPlayer;
+		GameObject feet = Obj("FeetSound", 0, -1, 0, player);
+		Add<AudioReverbFilter>(feet);
+		Source(feet, null);
+		Source(feet, null);
+		FootSteps steps = Add<FootSteps>(feet);
+		steps.footSteps = new[] { Clip("step1", 0.3f), Clip("step2", 0.3f) };
+		steps.landingSoundClip = Clip("landing", 0.5f);
+		Source(Obj("JournalSound", 0, 0, 0, player), Clip("journalPage", 1));
+		Add<Camera>(Obj("LightDetectCameraAtPlayer", x, y + 1, z)).targetTexture = atPlayer;
+		return player;
+	}
+
+	static void Level01()
+	{
+		Box("Floor", 0, -0.5f, 20, 60, 1, 50);
+		Add<LevelLoadController>(Obj("LevelLoadController", 0, 0, 0));
+		GameObject marker = Obj("Level01Start", 0, 0, 0);
+		Source(marker, Clip("introSound", 3));
+		AnimationClip intro = new AnimationClip("Level01Intro", 2);
+		intro.AddEvent(new AnimationEvent { time = 2, functionName = "InitPlayerAndLevelLoadController" });
+		Add<Animation>(marker).clip = intro;
+		Add<Level01CutsceneAndInit>(marker);
+		Player(0, 1.05f, 0);
+
+		Add<Key>(Box("Key", 0, 1.5f, 4, 0.4f, 0.4f, 0.4f));
+		GameObject exit = Box("Exit", 0, 1.5f, 12, 2, 3, 0.4f);
+		exit.tag = "Finish";
+		LevelExit levelExit = Add<LevelExit>(exit);
+		levelExit.locked = true;
+		levelExit.LevelToLoad = "Level05";
+		levelExit.lockedText = Tex("lockedText", 256, 64);
+		GameObject security = Box("SecurityDoor", 3, 1.5f, -1.5f, 1, 2, 0.2f);
+		Add<Hint>(security).HintTexture = Tex("keycardHint", 400, 100);
+		Add<SecurityDoor>(security).levelToLoad = "Level05";
+	}
+
+	static void Level05()
+	{
+		Box("Floor", 0, 4, 20, 80, 1, 80);
+		Obj("Entrance", 0, 5.55f, 0).tag = "entrance";
+		Player(0, 5.55f, 0);
+		GameObject end = Box("EndGame", 4, 5.5f, 18, 1, 2, 1);
+		Add<CutsceneCameraBlack>(end);
+		Add<EndGame>(end);
+	}
+
+	public static GameObject Obj(string name, float x, float y, float z, GameObject parent = null)
+	{
+		GameObject g = new GameObject(name);
+		if (parent != null) g.transform.parent = parent.transform;
+		g.transform.localPosition = new Vector3(x, y, z);
+		return g;
+	}
+
+	static GameObject Box(string name, float x, float y, float z, float width, float height, float depth, bool trigger = false)
+	{
+		GameObject g = Obj(name, x, y, z);
+		BoxCollider box = Add<BoxCollider>(g);
+		box.size = new Vector3(width, height, depth);
+		box.isTrigger = trigger;
+		return g;
+	}
+
+	static T Add<T>(GameObject g) where T : Component { return g.AddComponent<T>(); }
+	static Texture2D Tex(string name, int width, int height) { return new Texture2D(width, height) { name = name }; }
+	static AudioClip Clip(string name, float length) { return new AudioClip(name, length); }
+
+	static AudioSource Source(GameObject g, AudioClip clip)
+	{
+		AudioSource source = g.AddComponent<AudioSource>();
+		source.clip = clip;
+		return source;
+	}
+}
