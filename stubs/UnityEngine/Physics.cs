@@ -268,8 +268,8 @@ namespace UnityEngine
 			{
 				if (!c.Live || c.isTrigger || (layerMask & 1 << c.gameObject.layer) == 0) continue;
 				Bounds b = c.bounds;
-				b.extents += new Vector3(radius, radius, radius);
 				if (b.Holds(origin)) continue;
+				b.extents += new Vector3(radius, radius, radius);
 				float enter = 0, exit = distance;
 				int axis = -1;
 				for (int i = 0; i < 3 && enter <= exit; i++)
@@ -284,9 +284,10 @@ namespace UnityEngine
 					if (t1 > enter) { enter = t1; axis = i; }
 					exit = Math.Min(exit, t2);
 				}
-				if (enter > exit || axis < 0) continue;
-				Vector3 normal = Vector3.zero;
-				normal[axis] = -Mathf.Sign(d[axis]);
+				if (enter > exit) continue;
+				// A widened ray that starts touching the shape hits it at once.
+				Vector3 normal = -d;
+				if (axis >= 0) { normal = Vector3.zero; normal[axis] = -Mathf.Sign(d[axis]); }
 				hits.Add(new RaycastHit { point = origin + d * enter, normal = normal, distance = enter, collider = c });
 			}
 			return hits.OrderBy(h => h.distance).ToList();
