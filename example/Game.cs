@@ -70,6 +70,7 @@ public static class Game
 		PlayerSounds sounds = Add<PlayerSounds>(player);
 		sounds.footSteps = new[] { Clip("playerStep1", 0.3f), Clip("playerStep2", 0.3f) };
 		sounds.landingSoundClip = Clip("playerLanding", 0.5f);
+		Add<PlayerWalking>(player);
 
 		GameObject cam = Obj("Main Camera", 0, 0.6f, 0, player);
 		cam.tag = "MainCamera";
@@ -135,6 +136,26 @@ public static class Game
 		levelExit.locked = true;
 		levelExit.LevelToLoad = "Level05";
 		levelExit.lockedText = Tex("lockedText", 256, 64);
+		ChangePlayerSpeed speedZone = Add<ChangePlayerSpeed>(Box("SpeedZone", 5, 1, 0, 0.5f, 2, 2, true));
+		speedZone.newMoveSpeed = 1.5f;
+		speedZone.reverbPreset = AudioReverbPreset.Hallway;
+
+		// The door to the dark room: hinged at its north edge, it swings open to the west.
+		Box("DoorWallNorth", -8, 1.5f, 5.5f, 0.2f, 3, 9);
+		Box("DoorWallSouth", -8, 1.5f, -5.5f, 0.2f, 3, 9);
+		GameObject door = Obj("Door", -8, 0, 1);
+		door.layer = 10;
+		BoxCollider panel = Add<BoxCollider>(door);
+		panel.center = new Vector3(0, 1.5f, -1);
+		panel.size = new Vector3(0.2f, 3, 2);
+		Add<Rigidbody>(door);
+		HingeJoint hinge = Add<HingeJoint>(door);
+		hinge.useLimits = true;
+		hinge.limits = new JointLimits { min = 0, max = 90 };
+		hinge.breakForce = 100;
+		InteractiveOnHinges hinges = Add<InteractiveOnHinges>(door);
+		Box("ClosedTrigger", -8, 1.5f, 0, 0.1f, 0.5f, 0.5f, true);
+
 		GameObject security = Box("SecurityDoor", 3, 1.5f, -1.5f, 1, 2, 0.2f);
 		Add<Hint>(security).HintTexture = Tex("keycardHint", 400, 100);
 		Add<SecurityDoor>(security).levelToLoad = "Level05";

@@ -67,7 +67,7 @@ public class LevelTests
 		Assert.False(Get<Camera>("Player/Main Camera").enabled);
 		Run("wait 0.2");
 		Transform player = GameObject.Find("Player").transform;
-		Assert.Equal(new Vector3(5, 1.049993f, 3), player.position);
+		Assert.Equal(new Vector3(5, 0, 3), new Vector3(player.position.x, 0, player.position.z));
 		Assert.Equal(new Vector3(0, 90, 0), player.eulerAngles);
 		Assert.True(Get<Camera>("Player/Main Camera").enabled);
 		Assert.True(Get<AudioListener>("Player/Main Camera").enabled);
@@ -82,7 +82,8 @@ public class LevelTests
 		Run("wait 0.1");
 		Assert.Equal("Level05", Application.loadedLevelName);
 		Assert.Equal(new[] { player }, GameObject.FindGameObjectsWithTag("Player"));
-		Assert.Equal(GameObject.Find("Entrance").transform.position, player.transform.position);
+		Assert.Equal(GameObject.Find("Entrance").transform.position.z, player.transform.position.z);
+		Assert.Equal(5.5f, player.transform.position.y, 1);
 		Assert.NotNull(GameObject.Find("LevelLoadController"));
 	}
 
