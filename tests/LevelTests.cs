@@ -35,7 +35,8 @@ public class LevelTests
 		Run("wait 0.1", "click 690 180");
 		Assert.True(Host.QuitRequested);
 		Boot("intro");
-		Run("wait 0.1", "click 580 180", "wait 0.1");
+		Run("wait 0.1", "click 580 180", "wait 0.01");
+		Assert.NotNull(Drawn("LOADING"));
 		Assert.True(Printed("Starting game"));
 		Assert.Equal("Level01", Application.loadedLevelName);
 	}
