@@ -28,7 +28,7 @@ public class MouseLook : MonoBehaviour {
 		if (Input.GetButton("UseMouse") && useJoystick) 
 		{
 			useJoystick = false;
-			print ("Switched to Joystick Input");	//print is like debug.log
+			print ("Switched to mouse Input");	//print is like debug.log
 		}
 
 		if (useJoystick) 
