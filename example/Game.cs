@@ -120,6 +120,8 @@ public static class Game
 	static void Level01()
 	{
 		Box("Floor", 0, -0.5f, 20, 60, 1, 50);
+		// South of the start the floor steps down half a unit: a ledge to fall from.
+		Box("LowerFloor", 0, -1, -17.5f, 60, 1, 25);
 		Add<LevelLoadController>(Obj("LevelLoadController", 0, 0, 0));
 		GameObject marker = Obj("Level01Start", 0, 0, 0);
 		Source(marker, Clip("introSound", 3));
@@ -130,6 +132,14 @@ public static class Game
 		Player(0, 1.05f, 0);
 
 		Add<Key>(Box("Key", 0, 1.5f, 4, 0.4f, 0.4f, 0.4f));
+		GameObject journal = Box("Journal", 3, 1.5f, 1.5f, 0.4f, 0.4f, 0.4f);
+		JournalObject entry = Add<JournalObject>(journal);
+		entry.textFile = new TextAsset("journal1", "They moved the patients to the east wing tonight.");
+		entry.title = "Night nurse";
+		Add<SoundWhenPickUp>(journal).sound = Clip("paperSound", 1);
+		GameObject look = Obj("LookAround", 20, 3, 30);
+		Add<MouseLook>(look);
+		Obj("Main Camera", 0, 0, 0, look);
 		GameObject exit = Box("Exit", 0, 1.5f, 12, 2, 3, 0.4f);
 		exit.tag = "Finish";
 		LevelExit levelExit = Add<LevelExit>(exit);
@@ -154,7 +164,25 @@ public static class Game
 		hinge.limits = new JointLimits { min = 0, max = 90 };
 		hinge.breakForce = 100;
 		InteractiveOnHinges hinges = Add<InteractiveOnHinges>(door);
+		Source(door, null);
+		Source(door, null);
+		DoorSounds doorSounds = Add<DoorSounds>(door);
+		doorSounds.audioClips = new[] { Clip("doorClose", 1), Clip("doorOpen", 1) };
+		doorSounds.creakingClip = Clip("doorCreak", 1.5f);
+		DoorBreakSound breakSound = Add<DoorBreakSound>(door);
+		breakSound.sound = Clip("doorBreak", 1);
+		breakSound.volume = 1;
 		Box("ClosedTrigger", -8, 1.5f, 0, 0.1f, 0.5f, 0.5f, true);
+		Add<closeDoor>(Box("CloseDoorZone", -6.5f, 1, -2.5f, 1, 2, 1, true)).door = hinges;
+		// Both pickups on the way to the door lock it until they are taken; a wall stands in
+		// front of the battery.
+		GameObject flashlight = Box("Flashlight", -4, 1.5f, 1.5f, 0.4f, 0.4f, 0.4f);
+		Add<Renderer>(flashlight);
+		Add<FlashlightPickup>(flashlight).doorToOpen = hinges;
+		GameObject battery = Box("Battery", -4, 1.5f, -1.5f, 0.4f, 0.4f, 0.4f);
+		Add<Battery>(battery);
+		Add<BatteryPickupTriggerHint>(battery).doorToOpen = hinges;
+		Box("BatteryWall", -4, 1.5f, -0.9f, 1, 3, 0.2f);
 
 		GameObject security = Box("SecurityDoor", 3, 1.5f, -1.5f, 1, 2, 0.2f);
 		Add<Hint>(security).HintTexture = Tex("keycardHint", 400, 100);

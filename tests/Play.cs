@@ -25,7 +25,7 @@ static class Play
 	public static void Run(params string[] lines) { foreach (string line in lines) Commands.Run(line); }
 
 	/// <summary>Puts the player at a spot on the floor, turned to a heading.</summary>
-	public static void Place(float x, float z, float yaw, float y = 1.05f)
+	public static void Place(float x, float z, float yaw, float y = 1)
 	{
 		Transform player = GameObject.Find("Player").transform;
 		player.position = new Vector3(x, y, z);
