@@ -6,8 +6,8 @@ public class SuicideBomber : MonoBehaviour {
 	//internal states of the bomb
 	enum BombStates {
 		/// <summary>
-		/// Inactive waits for the GUI button, Chase closes in on the target, and nothing in this
-		/// script ever moves the bomb into Armed or Detonating.
+		/// Inactive waits for the GUI button, Chase closes in on the target and arms the bomb within
+		/// range, and Armed detonates it once armedTime has passed.
 		/// </summary>
 		Inactive,
 		Chase,
@@ -80,8 +80,7 @@ public class SuicideBomber : MonoBehaviour {
 				}
 				break;
 
-			// Within 3.5 units the bomb just stops each frame while staying in Chase; the state
-			// never moves on from here.
+			// Within 3.5 units the bomb stops chasing and arms itself.
 			case BombStates.Chase:
 				//very simple finite state machine
 				//while chasing, if the distance between the bomb and target is 3.5 meters, stop chasing
@@ -90,6 +89,9 @@ public class SuicideBomber : MonoBehaviour {
 					transform.LookAt(targetToDestroy.position);
 					//move the bomb along the forward axis acording to speed
 					transform.Translate(Vector3.forward * speed * Time.deltaTime);
+				}
+				else {
+					SetNewState(BombStates.Armed);
 				}
 				break;
 
@@ -102,6 +104,10 @@ public class SuicideBomber : MonoBehaviour {
 					isArmed = true ;
 					//set the time for detonation to be now + the time of how long the bomb should remain in armed state 
 					timeForDetonation = Time.time + armedTime ;
+				}
+				//once the time for detonation has passed, detonate
+				if(Time.time > timeForDetonation) {
+					SetNewState(BombStates.Detonating);
 				}
 				break;
 
