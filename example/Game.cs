@@ -21,7 +21,13 @@ public static class Game
 
 	static void Register(string name, System.Action build)
 	{
-		Host.RegisterLevel(name, () => { System.Console.WriteLine("== level " + name + " loaded =="); build(); });
+		Host.RegisterLevel(name, () =>
+		{
+			System.Console.WriteLine("== level " + name + " loaded ==");
+			build();
+			// The editor's gizmo pass links the waypoints that see each other.
+			foreach (GameObject waypoint in GameObject.FindGameObjectsWithTag("waypoint")) waypoint.SendMessage("OnDrawGizmos");
+		});
 	}
 
 	static void Cutscene()
@@ -123,6 +129,7 @@ public static class Game
 		// South of the start the floor steps down half a unit: a ledge to fall from.
 		Box("LowerFloor", 0, -1, -17.5f, 60, 1, 25);
 		Add<LevelLoadController>(Obj("LevelLoadController", 0, 0, 0));
+		Add<ChangingAmbientLightLevel1>(Obj("AmbientLight", 0, 0, 0));
 		GameObject marker = Obj("Level01Start", 0, 0, 0);
 		Source(marker, Clip("introSound", 3));
 		AnimationClip intro = new AnimationClip("Level01Intro", 2);
@@ -184,9 +191,60 @@ public static class Game
 		Add<BatteryPickupTriggerHint>(battery).doorToOpen = hinges;
 		Box("BatteryWall", -4, 1.5f, -0.9f, 1, 3, 0.2f);
 
+		Add<TriggerInsanity>(Box("InsanityZone", 0, 1, -3, 2, 2, 0.5f, true));
+		Enemies(hinges);
+
 		GameObject security = Box("SecurityDoor", 3, 1.5f, -1.5f, 1, 2, 0.2f);
 		Add<Hint>(security).HintTexture = Tex("keycardHint", 400, 100);
 		Add<SecurityDoor>(security).levelToLoad = "Level05";
+	}
+
+	/// <summary>The enemy waits east of the start; its waypoints lead west through the door to the
+	/// dark room, where the zones that steer it lie.</summary>
+	static void Enemies(InteractiveOnHinges door)
+	{
+		GameObject enemy = Enemy("MainEnemy", 14, 1.05f, 0, 270);
+		Source(enemy, null);
+		Attack attack = Add<Attack>(enemy);
+		attack.damage = 30;
+		attack.interval = 1;
+		attack.attackDistance = 2;
+		Waypoints(new Vector3(14, 1, 4), new Vector3(4, 1, -3), new Vector3(-4, 1, -3), new Vector3(-6, 1, 0), new Vector3(-11, 1, 0), new Vector3(-16, 1, 0));
+		Add<Rigidbody>(Box("Crate", 9.5f, 0.4f, 0, 0.8f, 0.8f, 0.8f));
+		Box("Step", 12, 0.15f, 0, 0.5f, 0.3f, 2);
+		Add<EnemySound>(Box("EnemySoundZone", 10.75f, 1, 0, 0.5f, 2, 2, true)).audioClips = new[] { Clip("growl1", 2), Clip("growl2", 2) };
+		enemyTriggerZone wake = Add<enemyTriggerZone>(Box("EnemyZone", -13.5f, 1, 0, 1, 2, 6, true));
+		wake.WhatEnemy = enemy;
+		wake.WhatWaypoint = GameObject.Find("Waypoint4");
+		wake.TriggerRoaming = true;
+		hideTrigger hide = Add<hideTrigger>(Box("HideZone", -16, 1, 4, 2, 2, 2, true));
+		hide.enemy = enemy;
+		hide.waypointToCheck = GameObject.Find("Waypoint2");
+		Add<KillEnemy>(Box("KillZone", -18, 1, 0, 1, 2, 6, true));
+	}
+
+	static GameObject Enemy(string name, float x, float y, float z, float yaw)
+	{
+		GameObject enemy = Obj(name, x, y, z);
+		enemy.tag = "Enemy";
+		enemy.transform.eulerAngles = new Vector3(0, yaw, 0);
+		Add<CharacterController>(enemy);
+		EnemyScript script = Add<EnemyScript>(enemy);
+		script.speed = 3;
+		script.StartCooldown = 5;
+		return enemy;
+	}
+
+	/// <summary>Waypoint1, Waypoint2, ... on the waypoint layer.</summary>
+	static void Waypoints(params Vector3[] places)
+	{
+		for (int i = 0; i < places.Length; i++)
+		{
+			GameObject waypoint = Obj("Waypoint" + (i + 1), places[i].x, places[i].y, places[i].z);
+			waypoint.tag = "waypoint";
+			waypoint.layer = 9;
+			Add<nodeScript>(waypoint);
+		}
 	}
 
 	static void Level05()
@@ -197,6 +255,26 @@ public static class Game
 		GameObject end = Box("EndGame", 4, 5.5f, 18, 1, 2, 1);
 		Add<CutsceneCameraBlack>(end);
 		Add<EndGame>(end);
+
+		// The end sequence: crossing the trigger wakes the first enemy ahead and brings the second.
+		Waypoints(new Vector3(0, 5.5f, 22), new Vector3(10, 5.5f, 11));
+		GameObject first = Enemy("EndEnemy1", 0, 5.55f, 26, 180), second = Enemy("EndEnemy2", 30, 5.55f, 30, 180);
+		Add<EnemyClose>(first).otherEnemy = second.transform;
+		GameObject trigger = Box("EndTrigger", 0, 5.5f, 16, 6, 2, 1, true);
+		Source(trigger, Clip("endScream", 2));
+		EndTrigger ending = Add<EndTrigger>(trigger);
+		ending.enemy1 = first.GetComponent<EnemyScript>();
+		ending.enemy2 = second.GetComponent<EnemyScript>();
+		CutsceneEnemy figure = Add<CutsceneEnemy>(Obj("CutsceneFigure", 100, 5.55f, 100));
+		figure.firstJump = 6;
+		figure.lastJump = 6.5f;
+		figure.jumpPosition = new Vector3(0, 5.55f, 30);
+
+		Box("House", -20, 6, 40, 6, 3, 6);
+		SuicideBomber bomber = Add<SuicideBomber>(Obj("SuicideBomber", -20, 5.55f, 10));
+		bomber.speed = 5;
+		bomber.armedTime = 2;
+		bomber.targetToDestroy = GameObject.Find("House").transform;
 	}
 
 	public static GameObject Obj(string name, float x, float y, float z, GameObject parent = null)

@@ -22,6 +22,15 @@ static class Play
 		return GameObject.Find("Player");
 	}
 
+	/// <summary>Level05, reached from Level01 with the player that carries on.</summary>
+	public static GameObject Level05()
+	{
+		GameObject player = Level01();
+		Application.LoadLevel("Level05");
+		Run("wait 0.1");
+		return player;
+	}
+
 	public static void Run(params string[] lines) { foreach (string line in lines) Commands.Run(line); }
 
 	/// <summary>Puts the player at a spot on the floor, turned to a heading.</summary>
