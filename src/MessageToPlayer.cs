@@ -93,7 +93,7 @@ public class MessageToPlayer : MonoBehaviour {
 	{
 		//if the message is removed too early, we need to wait
 		if(Time.time - fadedInAt < StayTime+FadeInTime)
-			yield return new WaitForSeconds(StayTime-(Time.time - fadedInAt));
+			yield return new WaitForSeconds(StayTime+FadeInTime-(Time.time - fadedInAt));
 		// With FadeOutTime of zero the loop is skipped and alpha goes straight to zero below.
 		var startTime = Time.time;
 		while(startTime + FadeOutTime>Time.time)
