@@ -30,22 +30,22 @@ public class AudioTriggerZone : MonoBehaviour {
 	{	
 		if(triggerEnabled)
 		{
-		// Without parentheses, PlayerAndEnemy or All fires for any collider, not only players.
-		if(collider.tag == "Player" && triggerGameObj == WhoShouldTrigger.Player || (triggerGameObj == WhoShouldTrigger.PlayerAndEnemy || triggerGameObj == WhoShouldTrigger.All)){
+		// Each branch fires only for its own tag, when the zone is set to that tag, to
+		// PlayerAndEnemy (players and enemies) or to All.
+		if(collider.tag == "Player" && (triggerGameObj == WhoShouldTrigger.Player || triggerGameObj == WhoShouldTrigger.PlayerAndEnemy || triggerGameObj == WhoShouldTrigger.All)){
 			if(audioSource)
 				triggerSoundSource();
 		}
-		// Same precedence as above, so PlayerAndEnemy or All trigger twice for one entry.
-		if(collider.tag == "Enemy" && triggerGameObj == WhoShouldTrigger.Enemy || (triggerGameObj == WhoShouldTrigger.PlayerAndEnemy || triggerGameObj == WhoShouldTrigger.All)){
+		if(collider.tag == "Enemy" && (triggerGameObj == WhoShouldTrigger.Enemy || triggerGameObj == WhoShouldTrigger.PlayerAndEnemy || triggerGameObj == WhoShouldTrigger.All)){
 			if(audioSource)
 				triggerSoundSource();
 		}
-		if(collider.tag == "WheelChair" && triggerGameObj == WhoShouldTrigger.WheelChair || triggerGameObj == WhoShouldTrigger.All){
+		if(collider.tag == "WheelChair" && (triggerGameObj == WhoShouldTrigger.WheelChair || triggerGameObj == WhoShouldTrigger.All)){
 			if(audioSource)
 				triggerSoundSource();
 		}
 		// hittingWall keeps a door from retriggering until it has left the zone again.
-		if(collider.tag == "door" && triggerGameObj == WhoShouldTrigger.Door || triggerGameObj == WhoShouldTrigger.All){
+		if(collider.tag == "door" && (triggerGameObj == WhoShouldTrigger.Door || triggerGameObj == WhoShouldTrigger.All)){
 			if(!hittingWall)
 			{
 				if(audioSource)
@@ -59,8 +59,8 @@ public class AudioTriggerZone : MonoBehaviour {
 	
 	void OnTriggerExit(Collider collider)
 	{
-		// Only resets for Door mode, so with All the door sound fires once only.
-		if(collider.tag == "door" && triggerGameObj == WhoShouldTrigger.Door && hittingWall){
+		// A door leaving the zone re-arms its sound, in Door mode as in All.
+		if(collider.tag == "door" && (triggerGameObj == WhoShouldTrigger.Door || triggerGameObj == WhoShouldTrigger.All) && hittingWall){
 			hittingWall = false;
 		}
 		
