@@ -77,6 +77,13 @@ public static class Game
 		sounds.footSteps = new[] { Clip("playerStep1", 0.3f), Clip("playerStep2", 0.3f) };
 		sounds.landingSoundClip = Clip("playerLanding", 0.5f);
 		Add<PlayerWalking>(player);
+		tutorial tips = Add<tutorial>(player);
+		tips.fadeTime = 1;
+		tips.tip1 = Tex("tip1", 400, 80);
+		tips.tip2 = Tex("tip2", 400, 80);
+		tips.tip3 = Tex("tip3", 400, 80);
+		tips.tip4 = Tex("tip4", 400, 80);
+		tips.tip5 = Tex("tip5", 400, 80);
 
 		GameObject cam = Obj("Main Camera", 0, 0.6f, 0, player);
 		cam.tag = "MainCamera";
@@ -193,10 +200,78 @@ public static class Game
 
 		Add<TriggerInsanity>(Box("InsanityZone", 0, 1, -3, 2, 2, 0.5f, true));
 		Enemies(hinges);
+		DarkRoom(hinges);
+		Atmosphere();
 
 		GameObject security = Box("SecurityDoor", 3, 1.5f, -1.5f, 1, 2, 0.2f);
 		Add<Hint>(security).HintTexture = Tex("keycardHint", 400, 100);
 		Add<SecurityDoor>(security).levelToLoad = "Level05";
+	}
+
+	/// <summary>Past the door: the flashlight tutorial shuts it and puts out the room's lights.</summary>
+	static void DarkRoom(InteractiveOnHinges door)
+	{
+		GameObject room = Obj("FlashlightTutorialRoom", -12, 0, 0);
+		Add<Hint>(Obj("Hint1", 0, 0, 0, room)).HintTexture = Tex("flashlightHint1", 400, 100);
+		Add<Hint>(Obj("Hint2", 0, 0, 0, room)).HintTexture = Tex("flashlightHint2", 400, 100);
+		GameObject zone = Obj("FlashlightTutorial", 2.25f, 1, 0, room);
+		BoxCollider box = Add<BoxCollider>(zone);
+		box.size = new Vector3(0.5f, 2, 6);
+		box.isTrigger = true;
+		FlashlightTutorial tutorial = Add<FlashlightTutorial>(zone);
+		tutorial.doorToShut = door;
+		tutorial.lights = new Light[3];
+		tutorial.LightInceaseSounds = new AudioClip[3];
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject lamp = Obj("TutorialLight" + (i + 1), -12 - i, 2.5f, i == 1 ? -2 : 2);
+			Source(lamp, null);
+			tutorial.lights[i] = Add<Light>(lamp);
+			tutorial.lights[i].range = 6;
+			tutorial.LightInceaseSounds[i] = Clip("lightSound" + (i + 1), 1);
+		}
+	}
+
+	/// <summary>Tips, hints, sounds and lights along the way.</summary>
+	static void Atmosphere()
+	{
+		Add<tutAdvance>(Box("TipZone1", 0, 1, 0, 2, 2, 2, true)).hintNumber = 1;
+		Add<tutAdvance>(Box("TipZone2", 0, 1, 7, 2, 2, 0.5f, true)).hintNumber = 2;
+		Add<tutAdvance>(Box("TipZone3", -2.5f, 1, 0, 0.5f, 2, 2, true)).hintNumber = 3;
+		Add<Tutorial01_movement>(Obj("MovementMessage", 0, 0, 0));
+		GameObject hintZone = Box("HintZone", 6.25f, 1, 0, 0.5f, 2, 2, true);
+		Hint hint = Add<Hint>(hintZone);
+		hint.HintTexture = Tex("walkHint", 400, 100);
+		hint.destroyOnActivate = Obj("HintSign", 6.25f, 2.5f, 2);
+		Add<TriggerHint>(hintZone);
+
+		GameObject background = Obj("BackgroundSounds", 0, 2, 0);
+		for (int i = 0; i < 3; i++) Source(background, null);
+		BackgroundSounds sounds = Add<BackgroundSounds>(background);
+		sounds.darkAmbientClip = Clip("darkAmbient", 60);
+		sounds.sweepSounds = new[] { Clip("sweep1", 10), Clip("sweep2", 10) };
+		sounds.boomSound = Clip("boom", 2);
+		sounds.sweepsEnabled = true;
+		sounds.boomsEnabled = true;
+		sounds.timeBetweenBooms = 15;
+		GameObject audioZone = Box("AudioZone", 7.5f, 1, 0, 0.5f, 2, 2, true);
+		AudioTriggerZone zone = Add<AudioTriggerZone>(audioZone);
+		zone.triggerGameObj = AudioTriggerZone.WhoShouldTrigger.PlayerAndEnemy;
+		zone.audioSource = Source(audioZone, Clip("scream", 2));
+		zone.triggerDisableTime = 5;
+		ChangeReverb reverb = Add<ChangeReverb>(Box("ReverbZone", 1.5f, 1, 0, 0.5f, 2, 2, true));
+		reverb.usePreset = true;
+		reverb.preset = AudioReverbPreset.Room;
+		reverb.dryLevel = -500;
+
+		GameObject blinking = Obj("BlinkingLight", 6, 3, 8);
+		Add<Light>(blinking).range = 3;
+		Add<BlinkingLight>(blinking);
+		GameObject flickering = Obj("FlickeringLight", -4, 3, 8);
+		Add<Light>(flickering).range = 3;
+		FlickeringLightForEvents flicker = Add<FlickeringLightForEvents>(flickering);
+		flicker.flickerSpeed = 0.05f;
+		flicker.minAmountOfLight = 0.2f;
 	}
 
 	/// <summary>The enemy waits east of the start; its waypoints lead west through the door to the
@@ -255,6 +330,21 @@ public static class Game
 		GameObject end = Box("EndGame", 4, 5.5f, 18, 1, 2, 1);
 		Add<CutsceneCameraBlack>(end);
 		Add<EndGame>(end);
+
+		// Level 5 events: a trigger that throws the player back, one that moves it and a sign
+		// when passed facing ahead, and one that pushes the wheelchair.
+		GameObject back = Box("Level5Trigger1", 8, 5.5f, 0, 1, 2, 2, true);
+		Add<Level5Trigger1>(back);
+		Level5Trigger2 ahead = Add<Level5Trigger2>(Box("Level5Trigger2", 0, 5.5f, 4, 4, 2, 0.5f, true));
+		ahead.triggerToMove = back;
+		ahead.signToMove = Obj("Sign", 3, 6, 8);
+		GameObject chair = Box("WheelChair", -4, 5.5f, 14, 1, 1, 1);
+		chair.tag = "WheelChair";
+		Add<Rigidbody>(chair).mass = 10;
+		Add<MovingWheelChairScript>(chair).speed = 0.5f;
+		Level5Trigger3 push = Add<Level5Trigger3>(Box("Level5Trigger3", 0, 5.5f, 8, 4, 2, 0.5f, true));
+		push.wheelChair = chair;
+		push.force = -600;
 
 		// The end sequence: crossing the trigger wakes the first enemy ahead and brings the second.
 		Waypoints(new Vector3(0, 5.5f, 22), new Vector3(10, 5.5f, 11));

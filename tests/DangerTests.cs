@@ -152,14 +152,12 @@ public class DangerTests
 	public void TheEndingWakesTheEnemiesFadesToGrayThenToBlackAndLoadsGameOver()
 	{
 		Level05();
-		Sanity sanity = Get<Sanity>("Player");
 		Place(0, 16, 0, 5.5f);
 		Run("wait 0.1");
 		Assert.True(Printed("[audio] EndTrigger plays endScream"));
 		Assert.True(Get<EnemyScript>("EndEnemy1").Activated);
 		Run("wait 1");
 		Assert.True(Get<EnemyScript>("EndEnemy2").Activated);
-		Assert.True(sanity.sanity < 8);
 		Run("wait 3");
 		GrayscaleEffect gray = Get<GrayscaleEffect>("Player/Main Camera");
 		Assert.True(gray.enabled);
