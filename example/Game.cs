@@ -199,7 +199,7 @@ public static class Game
 		Box("BatteryWall", -4, 1.5f, -0.9f, 1, 3, 0.2f);
 
 		Add<TriggerInsanity>(Box("InsanityZone", 0, 1, -3, 2, 2, 0.5f, true));
-		Enemies(hinges);
+		Enemies();
 		DarkRoom(hinges);
 		Atmosphere();
 
@@ -276,7 +276,7 @@ public static class Game
 
 	/// <summary>The enemy waits east of the start; its waypoints lead west through the door to the
 	/// dark room, where the zones that steer it lie.</summary>
-	static void Enemies(InteractiveOnHinges door)
+	static void Enemies()
 	{
 		GameObject enemy = Enemy("MainEnemy", 14, 1.05f, 0, 270);
 		Source(enemy, null);

@@ -52,7 +52,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 			transform = AddComponent<Transform>();
 		}
-		public GameObject gameObject { get { return this; } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
 		internal bool activeInHierarchy
@@ -130,7 +129,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
@@ -234,7 +232,6 @@ namespace UnityEngine
 		}
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		internal IEnumerable<Transform> Children { get { return children.Where(c => !c.gameObject.destroyed); } }
-		public int childCount { get { return Children.Count(); } }
 
 		public Vector3 position
 		{
