@@ -81,7 +81,7 @@ public class DangerTests
 	}
 
 	[Fact]
-	public void EnemyGivesUpAChaseAfterItsCooldownAndSeesAroundOnlyWhileItRuns()
+	public void EnemyGivesUpAChaseAfterItsCooldownSeesAroundWhileItRunsAndInvestigates()
 	{
 		Level01();
 		EnemyScript enemy = Get<EnemyScript>("MainEnemy");
@@ -101,6 +101,12 @@ public class DangerTests
 		Assert.NotEqual(new Vector3(9999, 9999, 9999), enemy.secondaryOrder);
 		Run("wait 0.2");
 		Assert.Equal(new Vector3(9999, 9999, 9999), enemy.secondaryOrder);
+		enemy.setInvestigate(new Vector3(4, 1, -3));
+		Run("wait 0.1");
+		Assert.Equal(new Vector3(4, 1, -3), enemy.secondaryOrder);
+		Run("wait 3.5");
+		Assert.Equal(new Vector3(9999, 9999, 9999), enemy.investigate);
+		Assert.True(Vector3.Distance(enemy.transform.position, new Vector3(4, 1, -3)) < 5.5f);
 	}
 
 	[Fact]
