@@ -99,7 +99,7 @@ namespace UnityEngine
 			FlushDestroys();
 		}
 
-		internal static void FlushDestroys()
+		static void FlushDestroys()
 		{
 			while (destroyQueue.Count > 0)
 			{
@@ -109,7 +109,7 @@ namespace UnityEngine
 			}
 		}
 
-		static void DestroyNow(Object o)
+		internal static void DestroyNow(Object o)
 		{
 			if (o.destroyed) return;
 			GameObject g = o as GameObject;
@@ -128,6 +128,15 @@ namespace UnityEngine
 			comp.gameObject.components.Remove(comp);
 			behaviours.Remove(comp as MonoBehaviour);
 			colliders.Remove(comp as Collider);
+		}
+
+		/// <summary>Sends a message to every script of an object; returns whether one received it.</summary>
+		internal static bool Broadcast(GameObject target, string name, object value, bool hasValue)
+		{
+			bool received = false;
+			foreach (Component c in target.components.ToArray())
+				if (c is MonoBehaviour) received |= Send(c, name, value, hasValue);
+			return received;
 		}
 
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();

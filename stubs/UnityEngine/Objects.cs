@@ -93,10 +93,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value)
 		{
-			bool received = false;
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour) received |= Engine.Send(c, methodName, value, value != null);
-			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			if (!Engine.Broadcast(this, methodName, value, value != null)) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		public static GameObject Find(string name)

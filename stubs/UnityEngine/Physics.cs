@@ -109,7 +109,7 @@ namespace UnityEngine
 				if (!hits.Contains(hit)) hits.Add(hit);
 			}
 			foreach (Collider hit in hits)
-				Physics.Message(gameObject, "OnControllerColliderHit", new ControllerColliderHit { collider = hit, moveDirection = motion.normalized });
+				Engine.Broadcast(gameObject, "OnControllerColliderHit", new ControllerColliderHit { collider = hit, moveDirection = motion.normalized }, true);
 		}
 	}
 
@@ -142,9 +142,8 @@ namespace UnityEngine
 					joint.Turn(this, angularVelocity.y * Mathf.Rad2Deg * dt);
 					return;
 				}
-				Engine.destroyQueue.Add(joint);
-				Engine.FlushDestroys();
-				Physics.Message(gameObject, "OnJointBreak", force);
+				Engine.DestroyNow(joint);
+				Engine.Broadcast(gameObject, "OnJointBreak", force, true);
 			}
 			transform.position += velocity * dt;
 			float turn = angularVelocity.magnitude * Mathf.Rad2Deg * dt;
@@ -196,12 +195,6 @@ namespace UnityEngine
 		const int DefaultRaycastLayers = ~4;
 		internal static readonly Dictionary<long, Collider[]> touching = new Dictionary<long, Collider[]>();
 
-		internal static void Message(GameObject target, string name, object value)
-		{
-			foreach (Component c in target.components.ToArray())
-				if (c is MonoBehaviour) Engine.Send(c, name, value, true);
-		}
-
 		/// <summary>Moves the bodies, then sends trigger enters and exits.</summary>
 		internal static void Step()
 		{
@@ -228,8 +221,8 @@ namespace UnityEngine
 
 		static void Pair(Collider[] pair, string message)
 		{
-			Message(pair[0].gameObject, message, pair[1]);
-			Message(pair[1].gameObject, message, pair[0]);
+			Engine.Broadcast(pair[0].gameObject, message, pair[1], true);
+			Engine.Broadcast(pair[1].gameObject, message, pair[0], true);
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
