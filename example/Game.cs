@@ -188,8 +188,8 @@ public static class Game
 		breakSound.volume = 1;
 		Box("ClosedTrigger", -8, 1.5f, 0, 0.1f, 0.5f, 0.5f, true);
 		Add<closeDoor>(Box("CloseDoorZone", -6.5f, 1, -2.5f, 1, 2, 1, true)).door = hinges;
-		// Both pickups on the way to the door lock it until they are taken; a wall stands in
-		// front of the battery.
+		// Both pickups on the way to the door lock it at the start and either one unlocks it when
+		// taken; a wall stands in front of the battery.
 		GameObject flashlight = Box("Flashlight", -4, 1.5f, 1.5f, 0.4f, 0.4f, 0.4f);
 		Add<Renderer>(flashlight);
 		Add<FlashlightPickup>(flashlight).doorToOpen = hinges;

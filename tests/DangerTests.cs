@@ -60,7 +60,7 @@ public class DangerTests
 	}
 
 	[Fact]
-	public void EnemyFollowsTheShortestPathRoamsChasesOnSightAndPushesABody()
+	public void EnemyFollowsTheShortestPathRoamsChasesOnSightAndPushesABodyThatComesToRest()
 	{
 		Level01();
 		EnemyScript enemy = Get<EnemyScript>("MainEnemy");
@@ -76,8 +76,12 @@ public class DangerTests
 		Place(-2, 0, 0);
 		Run("wait 0.1");
 		Assert.Equal(new Vector3(-2, 1, 0), enemy.secondaryOrder);
+		Run("wait 0.5");
+		Rigidbody crate = GameObject.Find("Crate").rigidbody;
+		Assert.True(crate.velocity.x < -2);
 		Run("wait 2");
-		Assert.True(GameObject.Find("Crate").rigidbody.velocity.x < -2);
+		Assert.Equal(Vector3.zero, crate.velocity);
+		Assert.InRange(crate.transform.position.x, 6, 8.5f);
 	}
 
 	[Fact]

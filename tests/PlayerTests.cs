@@ -6,7 +6,7 @@ using static Play;
 public class PlayerTests
 {
 	[Fact]
-	public void WalkingMovesThePlayerASpeedZoneSlowsItAndPushingADoorLocksIt()
+	public void WalkingMovesThePlayerAWallStopsItASpeedZoneSlowsItAndPushingADoorLocksIt()
 	{
 		Transform player = Level01().transform;
 		Place(0, 0, 90);
@@ -16,6 +16,9 @@ public class PlayerTests
 		Run("wait 1");
 		Assert.InRange(player.position.x, 5.5f, 5.8f);
 		Assert.Equal(AudioReverbPreset.Hallway, Get<AudioReverbFilter>("Player/FeetSound").reverbPreset);
+		Place(-7.3f, 0, 315);
+		Run("wait 1");
+		Assert.Equal(-7.4f, player.position.x, 1);
 		Get<InteractiveOnHinges>("Door").locked = false;
 		Place(-7.3f, 0, 270);
 		Run("hold Interaction", "wait 1");

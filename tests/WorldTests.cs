@@ -162,8 +162,8 @@ public class WorldTests
 		Place(0, 8, 0, 5.5f);
 		Run("wait 0.1");
 		Assert.Null(GameObject.Find("Level5Trigger3"));
-		Assert.Equal(-1, chair.rigidbody.velocity.z, 1);
-		Run("wait 9");
+		Assert.InRange(chair.rigidbody.velocity.z, -1, -0.5f);
+		Run("wait 27");
 		Assert.Equal(15, chair.GetComponent<MovingWheelChairScript>().speed);
 	}
 }

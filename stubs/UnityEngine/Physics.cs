@@ -34,12 +34,13 @@ namespace UnityEngine
 		internal abstract Vector3 LocalCenter { get; }
 		internal abstract Vector3 HalfSize { get; }
 
-		/// <summary>The axis-aligned box around the shape as its object is turned.</summary>
+		/// <summary>The axis-aligned box around the shape as its object is turned; a CharacterController
+		/// is an upright capsule, so its box does not turn.</summary>
 		public Bounds bounds
 		{
 			get
 			{
-				Quaternion r = transform.rotation;
+				Quaternion r = this is CharacterController ? Quaternion.identity : transform.rotation;
 				Vector3 h = HalfSize, ax = r * Vector3.right, ay = r * Vector3.up, az = r * Vector3.forward, e = Vector3.zero;
 				for (int i = 0; i < 3; i++) e[i] = Math.Abs(ax[i]) * h.x + Math.Abs(ay[i]) * h.y + Math.Abs(az[i]) * h.z;
 				return new Bounds(transform.position + r * LocalCenter, e * 2);
@@ -148,6 +149,18 @@ namespace UnityEngine
 			transform.position += velocity * dt;
 			float turn = angularVelocity.magnitude * Mathf.Rad2Deg * dt;
 			if (turn > 0) transform.rotation = Quaternion.AngleAxis(turn, angularVelocity) * transform.rotation;
+			velocity = Slowed(velocity, FloorFriction * dt);
+			angularVelocity = Slowed(angularVelocity, FloorFriction * dt);
+		}
+
+		/// <summary>A free body slows as floor friction would: by this much a second, so it comes to
+		/// rest from walking speed within about a second.</summary>
+		const float FloorFriction = 3;
+
+		static Vector3 Slowed(Vector3 v, float by)
+		{
+			float speed = v.magnitude;
+			return speed > by ? v * (1 - by / speed) : Vector3.zero;
 		}
 	}
 
