@@ -65,9 +65,9 @@ public class JournalInventory : MonoBehaviour
 		// The box is centred horizontally with a 10 pixel top margin and sized from the screen
 		// once at start.
 		mainBox =  new Rect((Screen.width-mainBoxWidth)*0.5f, 10 ,mainBoxWidth,Screen.height-10);
-		// Height subtracts an eighth of the screen height, since Screen.height/2/2/2 is integer
-		// division, e.g. 720 gives 90.
-		scrollView = new Rect(mainBox.x+padding,mainBox.y+scrollViewTopPadding,mainBox.width-padding-padding,mainBox.height-Screen.height/2/2/2-padding);
+		// The scroll view starts scrollViewTopPadding below the box's top and ends padding above
+		// its bottom.
+		scrollView = new Rect(mainBox.x+padding,mainBox.y+scrollViewTopPadding,mainBox.width-padding-padding,mainBox.height-scrollViewTopPadding-padding);
 			
 		// Fifteen list rows fit in the main box height.
 		journalHeight = mainBox.height/15;

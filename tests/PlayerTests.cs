@@ -199,11 +199,11 @@ public class PlayerTests
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(Get<MouseInput>("Player").enabled);
 		Assert.Equal("Label", Drawn("Night nurse").What);
-		Run("click 640 770", "wait 0.01");
+		Run("click 640 660", "wait 0.01");
 		Assert.Equal("Button", Drawn("Night nurse").What);
 		Run("click 600 230", "wait 0.01");
 		Assert.Equal("Label", Drawn("Night nurse").What);
-		Run("click 640 770", "click 640 340", "wait 0.1");
+		Run("click 640 660", "click 640 340", "wait 0.1");
 		Assert.Null(Drawn("Night nurse"));
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Get<MouseInput>("Player").enabled);

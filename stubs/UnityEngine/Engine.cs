@@ -23,8 +23,12 @@ namespace UnityEngine
 		public static void SetButton(string name, bool held) { Input.Set(name, held); }
 		public static void SetKey(KeyCode key, bool held) { Input.Set("key " + key, held); }
 		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
-		/// <summary>A GUI click at a screen point (GUI coordinates: y grows downward) in the next frame.</summary>
-		public static void Click(float x, float y) { GUI.click = new Vector2(x, y); }
+		/// <summary>A GUI click at a screen point (GUI coordinates: y grows downward) in the next frame;
+		/// a point outside the screen does nothing.</summary>
+		public static void Click(float x, float y)
+		{
+			if (x >= 0 && y >= 0 && x < UnityEngine.Screen.width && y < UnityEngine.Screen.height) GUI.click = new Vector2(x, y);
+		}
 
 		/// <summary>Empties the world, the levels, time, input and output.</summary>
 		public static void Reset()
