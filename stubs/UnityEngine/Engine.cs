@@ -27,7 +27,8 @@ namespace UnityEngine
 		/// a point outside the screen does nothing.</summary>
 		public static void Click(float x, float y)
 		{
-			if (x >= 0 && y >= 0 && x < UnityEngine.Screen.width && y < UnityEngine.Screen.height) GUI.click = new Vector2(x, y);
+			Vector2 point = new Vector2(x, y);
+			if (new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height).Contains(point)) GUI.click = point;
 		}
 
 		/// <summary>Empties the world, the levels, time, input and output.</summary>
