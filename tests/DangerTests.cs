@@ -85,6 +85,20 @@ public class DangerTests
 	}
 
 	[Fact]
+	public void EnemySentThroughTheShutDoorBreaksItPushesItAsideAndArrives()
+	{
+		Level01();
+		EnemyScript enemy = Get<EnemyScript>("MainEnemy");
+		Place(-29, 44, 0);
+		enemy.roam = false;
+		enemy.Activated = true;
+		enemy.orderWaypoint = GameObject.Find("Waypoint5");
+		Run("wait 9");
+		Assert.Null(GameObject.Find("Door").GetComponent<HingeJoint>());
+		Assert.Equal(new Vector3(9999, 9999, 9999), enemy.mainOrder);
+	}
+
+	[Fact]
 	public void EnemyGivesUpAChaseAfterItsCooldownSeesAroundWhileItRunsAndInvestigates()
 	{
 		Level01();

@@ -89,13 +89,14 @@ namespace UnityEngine
 		internal override Vector3 LocalCenter { get { return center; } }
 		internal override Vector3 HalfSize { get { return new Vector3(radius, Math.Max(height * 0.5f, radius), radius); } }
 
-		/// <summary>Moves axis by axis; an axis stops where it would overlap a solid collider.</summary>
+		/// <summary>Moves axis by axis; an axis stops where it would overlap a solid collider. A hit
+		/// carries the direction of its pass: the move's horizontal direction sideways, up or down.</summary>
 		public void Move(Vector3 motion)
 		{
 			isGrounded = false;
 			List<Collider> solid = Engine.colliders.Where(c => c.Live && !c.isTrigger && c.gameObject != gameObject).ToList();
 			List<Collider> inside = solid.Where(c => bounds.Overlaps(c.bounds)).ToList();
-			var hits = new List<Collider>();
+			var hits = new Dictionary<Collider, Vector3>();
 			for (int axis = 0; axis < 3; axis++)
 			{
 				if (motion[axis] == 0) continue;
@@ -107,10 +108,10 @@ namespace UnityEngine
 				if (hit == null) continue;
 				transform.position = old;
 				if (axis == 1 && motion.y < 0) isGrounded = true;
-				if (!hits.Contains(hit)) hits.Add(hit);
+				if (!hits.ContainsKey(hit)) hits.Add(hit, axis == 1 ? new Vector3(0, Math.Sign(motion.y), 0) : new Vector3(motion.x, 0, motion.z).normalized);
 			}
-			foreach (Collider hit in hits)
-				Engine.Broadcast(gameObject, "OnControllerColliderHit", new ControllerColliderHit { collider = hit, moveDirection = motion.normalized }, true);
+			foreach (var hit in hits)
+				Engine.Broadcast(gameObject, "OnControllerColliderHit", new ControllerColliderHit { collider = hit.Key, moveDirection = hit.Value }, true);
 		}
 	}
 
