@@ -52,18 +52,18 @@ public class InteractiveOnHinges : Interactive {
 	{
 		shutingForever = true;
 
-		var doorState = closed;
+		// A closed door is held where it is; an open one spins shut.
 		if(closed)
 		{
-			rigidbody.angularVelocity = new Vector3(0, 10*fixForMirrorness, 0);
+			rigidbody.angularVelocity = Vector3.zero;
 		}
 		else
 		{
 			rigidbody.angularVelocity = new Vector3(0, -10*fixForMirrorness, 0);
 		}
-		// Spins until the closed state flips, then removes this script so the door can no longer
+		// Spins until the door is closed, then removes this script so the door can no longer
 		// be pushed.
-		while(doorState == closed)
+		while(!closed)
 		{
 			yield return 0;
 		}

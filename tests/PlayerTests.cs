@@ -131,6 +131,11 @@ public class PlayerTests
 		Run("wait 0.5");
 		Assert.True(door.closed);
 		Assert.Null(GameObject.Find("Door").GetComponent<InteractiveOnHinges>());
+		Level01();
+		Get<InteractiveOnHinges>("Door").shutForever();
+		Run("wait 0.5");
+		Assert.Equal(0, GameObject.Find("Door").GetComponent<HingeJoint>().angle);
+		Assert.Null(GameObject.Find("Door").GetComponent<InteractiveOnHinges>());
 	}
 
 	[Fact]
