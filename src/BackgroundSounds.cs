@@ -112,9 +112,9 @@ public class BackgroundSounds : MonoBehaviour {
 					print("playing sweep sound");
 					
 					//randomly choose a sweepsound from the the array
-					//Random.value returns a float, in Unity's API, http://unity3d.com/support/documentation/ScriptReference/Random.html
-					//but the index of the bgSweepSounds is an Int, so we convert it here with (Int)
-					bgSweepSound.clip = sweepSounds[(int)(Random.value * sweepSounds.Length)];
+					//the integer Random.Range, http://unity3d.com/support/documentation/ScriptReference/Random.html,
+					//excludes its max, so the index stays below sweepSounds.Length
+					bgSweepSound.clip = sweepSounds[Random.Range(0, sweepSounds.Length)];
 					
 					//now that we've selected the clip, play it
 					bgSweepSound.Play();	

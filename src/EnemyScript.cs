@@ -109,9 +109,8 @@ public class EnemyScript : MonoBehaviour {
 			}
 			else { 
 				if (roam) {
-					// Random.value can return exactly 1, which would index one past the end;
-					// waypoints must also be non-empty here.
-					mainOrder = waypoints[(int) (Random.value * waypoints.Length)].transform.position;
+					// waypoints must be non-empty here.
+					mainOrder = waypoints[Random.Range(0, waypoints.Length)].transform.position;
 				}
 			}
 			

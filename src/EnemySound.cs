@@ -38,8 +38,8 @@ public class EnemySound : MonoBehaviour {
 			//if it is not playing, and the playsound bool is true...
 			if(!audioSource.isPlaying && playSound){
 				//select an audio clip randomly, this is for variation in sound farts, squeaks, animal sounds
-				//the index number for the AudioClip array is selected from a product of the length of the array
-				audioSource.clip = audioClips[(int)(Random.value * audioClips.Length)];
+				//the index number for the AudioClip array is drawn from 0 up to, not including, the length of the array
+				audioSource.clip = audioClips[Random.Range(0, audioClips.Length)];
 				//play the sound
 				audioSource.Play();
 			}

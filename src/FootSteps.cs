@@ -42,7 +42,7 @@ public class FootSteps : MonoBehaviour {
 		if (walkDistance > footStepInterval)
 		{
 			// Picks a random clip, so footSteps must not be empty.
-			footSound.clip = footSteps[(int)(Random.value * footSteps.Length)];
+			footSound.clip = footSteps[Random.Range(0, footSteps.Length)];
 			footSound.minDistance = 1f;
 			footSound.maxDistance = 500;
 			footSound.Play();

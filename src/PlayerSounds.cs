@@ -47,7 +47,7 @@ public class PlayerSounds : MonoBehaviour {
 		if (walkDistance > footStepInterval)
 		{
 			// Picks a random clip, so footSteps must not be empty.
-			footSound.clip = footSteps[(int)(Random.value * footSteps.Length)];
+			footSound.clip = footSteps[Random.Range(0, footSteps.Length)];
 			
 			footSound.Play();
 			footSound.pan = 1.0f;
