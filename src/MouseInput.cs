@@ -36,7 +36,7 @@ public class MouseInput : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		cameraTrans = transform.Find ("Main Camera").transform;
-		rotationY = -cameraTrans.localEulerAngles.y;
+		rotationY = -Mathf.DeltaAngle(0, cameraTrans.localEulerAngles.x);
 		interactionScript = GetComponent<Interaction>();
 	}
 	

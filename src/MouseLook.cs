@@ -19,7 +19,7 @@ public class MouseLook : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		cameraTrans = transform.Find ("Main Camera").transform;
-		rotationY = -cameraTrans.localEulerAngles.y;
+		rotationY = -Mathf.DeltaAngle(0, cameraTrans.localEulerAngles.x);
 	}
 
 	// Update is called once per frame
