@@ -25,6 +25,7 @@ public class FlickeringLightForEvents : MonoBehaviour {
 			{
 				transform.GetComponent<Light>().intensity = 1.0f;
 				Destroy(this);
+				yield break;
 			}
 		}
 	}

@@ -124,7 +124,7 @@ public class WorldTests
 		Run("wait 0.1");
 		Assert.Equal(0.7f, Get<Light>("FlickeringLight").intensity, 1);
 		Run("wait 0.5");
-		Assert.Equal(0.95f, Get<Light>("FlickeringLight").intensity, 2);
+		Assert.Equal(1, Get<Light>("FlickeringLight").intensity);
 		Assert.Null(Get<FlickeringLightForEvents>("FlickeringLight"));
 		Assert.Equal(new Color(0, 0, 11f / 255, 255), RenderSettings.ambientLight);
 		Light blinking = Get<Light>("BlinkingLight");
