@@ -84,13 +84,11 @@ public class FlashlightTutorial : MonoBehaviour {
 			light.audio.clip = LightInceaseSounds[lightIndex];
 			light.audio.Play();
 			lightIndex++;
-			float normalLightIntensity = light.intensity;
 			
 			float endTime = Time.time + LightIncreaseTime;
 			while(endTime > Time.time) {
-				// Adds only a frame-sized amount to the original intensity each frame, so it never
-				// accumulates.
-				light.intensity = normalLightIntensity + AddedBrightLightIntensity * Time.deltaTime;
+				// Intensity and range grow by their added amounts per second while the light flares.
+				light.intensity += AddedBrightLightIntensity * Time.deltaTime;
 				
 				light.range += AddedRange * Time.deltaTime;
 				
