@@ -21,8 +21,9 @@ public class Inventory : MonoBehaviour
 
 		public void AddBattery ()
 		{
-				// Each pickup adds its own AudioSource, so pickup sounds can overlap.
-				audioSource = gameObject.AddComponent<AudioSource> ();
+				// The first pickup adds the AudioSource that every later one plays through.
+				if (!audioSource)
+						audioSource = gameObject.AddComponent<AudioSource> ();
 				audioSource.clip = sound;
 				audioSource.volume = volume;
 				audioSource.Play ();
@@ -31,7 +32,8 @@ public class Inventory : MonoBehaviour
 
 		public void AddKey ()
 		{
-				audioSource = gameObject.AddComponent<AudioSource> ();
+				if (!audioSource)
+						audioSource = gameObject.AddComponent<AudioSource> ();
 				audioSource.clip = sound;
 				audioSource.volume = volume;
 				audioSource.Play ();
