@@ -42,11 +42,11 @@ public class SuicideBomber : MonoBehaviour {
 		SetNewState(BombStates.Inactive);
 		
 		//some rule bendering because often folks do not define a speed in the Inspector
-		if (speed < 0f) {
+		if (speed <= 0f) {
 			//throw up a high profile error, with a stop for good measures
 			Debug.LogError("You need to set a speed on the suicide bomber");
-			// Debug.Break pauses the editor, but play goes on if resumed, and a negative speed
-			// would make the bomb move away from the target.
+			// Debug.Break pauses the editor, but play goes on if resumed, and the bomb then stands
+			// still or moves away from the target.
 			Debug.Break();
 		}
 
