@@ -7,7 +7,7 @@ public class tutorial : MonoBehaviour {
     /// <summary>
     /// Static so any trigger can request a tip; -1 means none is shown.
     /// </summary>
-    public static int nextTip;
+    public static int nextTip = -1;
     public int currentTip = -1;
     public Texture2D tip1;
     public Texture2D tip2;

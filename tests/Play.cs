@@ -10,7 +10,7 @@ static class Play
 	public static void Boot(string level)
 	{
 		Host.Reset();
-		tutorial.nextTip = 0;
+		tutorial.nextTip = -1;
 		Game.Start(level);
 	}
 
