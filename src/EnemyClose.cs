@@ -26,7 +26,7 @@ public class EnemyClose : MonoBehaviour {
 			levelStart = -1;
 		}
 
-		if(playerTrans != null)
+		if(playerTrans != null && camera != null)
 		{
 
 						if(Vector3.Distance(transform.position, playerTrans.position) < 2) 
