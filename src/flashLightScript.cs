@@ -109,9 +109,7 @@ public class flashLightScript : MonoBehaviour {
 	public IEnumerator blinkFlashLight() {
 		audioSource = (AudioSource)gameObject.GetComponent("AudioSource"); 
 			
-		// The integer Random.Range excludes sound.Length, so the +0.5 truncates back to the same
-		// index.
-		audioSource.clip = sound[(int)(Random.Range(0, sound.Length)+0.5f)];
+		audioSource.clip = sound[Random.Range(0, sound.Length)];
 		audioSource.volume = volume;
 		audioSource.minDistance = 1;
 		audioSource.maxDistance = 500;
