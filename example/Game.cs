@@ -37,7 +37,7 @@ public static class Game
 		Add<ShowCutscene>(cutscene).movie = new MovieTexture("cutsceneMovie", 1280, 720, 5);
 	}
 
-	/// <summary>The player as the scripts expect it (../shared/JOBS.md).</summary>
+	/// <summary>The player as the scripts expect it.</summary>
 	public static GameObject Player(float x, float y, float z)
 	{
 		GameObject player = Obj("Player", x, y, z);
